@@ -13,6 +13,7 @@ public class Finish : MonoBehaviour
     void Start()
     {
         mTextHeightDiff = 0;
+        Time.timeScale = 1.0f;
     }
 
     // Update is called once per frame
