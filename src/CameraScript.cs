@@ -34,8 +34,7 @@ public class CameraScript : MonoBehaviour
             wantedPosition = target.mMovement * 3 + target.mLastPosition + offset;
         }
         var delta = Time.smoothDeltaTime * 2;
-        var pos = Vector3.Lerp(transform.position, wantedPosition, delta);
-        transform.position = pos;
+        transform.position = Vector3.Lerp(transform.position, wantedPosition, delta);
         transform.LookAt(target.transform);
 
     }

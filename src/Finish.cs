@@ -30,14 +30,12 @@ public class Finish : MonoBehaviour
             Application.LoadLevel("splash");
         }
 
-        var player1_pos = mPlayer1.transform.position;
-        if (player1_pos.y < 0)
+        if (mPlayer1.transform.position.y < 0)
         {
             mPlayer1.Reset();
         }
 
-        var player2_pos = mPlayer2.transform.position;
-        if (player2_pos.y < 0)
+        if (mPlayer2.transform.position.y < 0)
         {
             mPlayer2.Reset();
         }

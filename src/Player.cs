@@ -66,8 +66,7 @@ public class Player : MonoBehaviour
         //update last position
         if (mLastPosition != transform.position)
         {
-            var myTransform = transform;
-            mMovement = (mLastPosition - myTransform.position).normalized;
+            mMovement = (mLastPosition - transform.position).normalized;
             mLastPosition = transform.position;
         }
         mIsNotMoving = (mMovement.x == 0 && mMovement.z == 0);
