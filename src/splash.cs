@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class splash : MonoBehaviour {
 
-    public splash()
-    {
-    }
-
     // Use this for initialization
     void Start () {
 	
