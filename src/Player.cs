@@ -33,13 +33,13 @@ public class Player : MonoBehaviour
         var move_power = mMovePowerDefault * Time.deltaTime;
         if (Input.GetKey(mLeft))
         {
-            var angle = Quaternion.Euler(0, 90, 0) * mMovement;
-            gameObject.rigidbody.AddForce(angle * move_power);
+            var direction = Quaternion.Euler(0, 90, 0) * mMovement;
+            gameObject.rigidbody.AddForce(direction * move_power);
         }
         if (Input.GetKey(mRight))
         {
-            var angle = Quaternion.Euler(0, -90, 0) * mMovement;
-            gameObject.rigidbody.AddForce(angle * move_power);
+            var direction = Quaternion.Euler(0, -90, 0) * mMovement;
+            gameObject.rigidbody.AddForce(direction * move_power);
         }
         if (Input.GetKey(mUp))
         {
